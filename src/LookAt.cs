@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class LookAt : MonoBehaviour
+{
+	public Transform target;
+
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+		this.transform.LookAt (target);
+	}
+}
