@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GameUIHandler : MonoBehaviour
 {
-	public BikeControl bikeControl;
+	public CarController bikeControl;
 	public Game game;
 
 	UnityEngine.UI.Text scoreText;
@@ -32,12 +32,12 @@ public class GameUIHandler : MonoBehaviour
 
 	public void OnBrakeDown ()
 	{
-		bikeControl.accelInput = -1.0f;
+		bikeControl.brakeInput = 1.0f;
 	}
 
 	public void OnBrakeUp ()
 	{
-		bikeControl.accelInput = 0.0f;
+		bikeControl.brakeInput = 0.0f;
 	}
 
 	public void OnChangeCamera ()
