@@ -1,11 +1,13 @@
 // The host: plays the part of the Unity player. It holds the build's levels, puts each level's objects
 // together with the values its scene file would hold, and plays one round at 30 frames a second.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Host
 {
@@ -67,9 +69,7 @@ public static class Host
 
 		GameObject refuel = new GameObject ("Refuel");
 		refuel.AddComponent<Canvas> ().enabled = false;
-		Refuel refuelPrompt = refuel.AddComponent<Refuel> ();
-		refuelPrompt.refuelButton = new GameObject ("RefuelButton");
-		refuelPrompt.interval = 30;
+		refuel.AddComponent<Refuel> ().interval = 30;
 
 		GameObject camera = new GameObject ("Camera");
 		camera.transform.position = new Vector3 (0, 3, -8);
@@ -92,10 +92,19 @@ public static class Host
 	static void GameOver ()
 	{
 		GameOverUI ui = new GameObject ("GameOverUI").AddComponent<GameOverUI> ();
-		ui.yourScoreText = new GameObject ("YourScore").AddComponent<UnityEngine.UI.Text> ();
-		ui.bestScoreText = new GameObject ("BestScore").AddComponent<UnityEngine.UI.Text> ();
-		ui.loadingText = new GameObject ("LoadingText").AddComponent<UnityEngine.UI.Text> ();
+		ui.yourScoreText = new GameObject ("YourScore").AddComponent<Text> ();
+		ui.bestScoreText = new GameObject ("BestScore").AddComponent<Text> ();
+		ui.loadingText = new GameObject ("LoadingText").AddComponent<Text> ();
 		new GameObject ("InterstitialOnGameOver").AddComponent<Interstitial> ();
+	}
+
+	// As no script ends a race, the round leaves the score as a GameScore object and loads the game-over screen.
+	public static void GameOver (float score)
+	{
+		GameObject gameScore = new GameObject ("GameScore");
+		gameScore.AddComponent<GameScore> ().value = score;
+		UnityEngine.Object.DontDestroyOnLoad (gameScore);
+		Load ("GameOver");
 	}
 
 	public static void Load (string level)
@@ -111,20 +120,20 @@ public static class Host
 	}
 
 	// A finger on a TextureButton for one frame; it stays there until it is lifted.
-	public static void Touch (string button, TouchPhase phase)
+	public static void Press (string button, TouchPhase phase)
 	{
 		TextureButton b = GameObject.Find (button).GetComponent<TextureButton> ();
 		Vector2 position = new Vector2 (b.centerX / 1920 * Screen.width, (1080 - b.centerY) / 1080 * Screen.height);
-		Input.touches = new[] { new UnityEngine.Touch { position = position, phase = phase } };
+		Input.touches = new[] { new Touch { position = position, phase = phase } };
 		Player.Frame (Step);
 		if (phase == TouchPhase.Ended)
-			Input.touches = new UnityEngine.Touch[0];
+			Input.touches = new Touch[0];
 	}
 
 	public static void Tap (string button)
 	{
-		Touch (button, TouchPhase.Began);
-		Touch (button, TouchPhase.Ended);
+		Press (button, TouchPhase.Began);
+		Press (button, TouchPhase.Ended);
 	}
 
 	public static T Find<T> (string name)
@@ -140,13 +149,18 @@ public static class Host
 	static string Car ()
 	{
 		CarControl car = Find<CarControl> ("Car");
-		return string.Format ("gear {0}, motor {1}, brake {2}, steer {3:0.00}; car at {4}", car.gearInput, car.motorInput, car.brakeInput, car.steerInput, car.transform.position);
+		return $"gear {car.gearInput}, motor {car.motorInput}, brake {car.brakeInput}, steer {car.steerInput:0.00}; car at {car.transform.position}";
 	}
 
-	static string Span (string name)
+	public static List<Transform> Clones (string name)
 	{
-		var z = Player.objects.Where (o => o.name == name + "(Clone)").Select (o => o.transform.position.z).ToList ();
-		return string.Format ("{0} {1}s from z {2:0} to {3:0}", z.Count, name, z.Min (), z.Max ());
+		return Player.objects.Where (o => o.name == name + "(Clone)").Select (o => o.transform).ToList ();
+	}
+
+	public static string Span (string name)
+	{
+		var z = Clones (name).Select (t => t.position.z).ToList ();
+		return $"{z.Count} {name}s from z {z.Min ():0} to {z.Max ():0}";
 	}
 
 	static void Main ()
@@ -155,71 +169,61 @@ public static class Host
 		Load ("Loading");
 		while (Player.levelName == "Loading")
 			Player.Frame (Step);
-		Say ("the loading screen showed an interstitial (" + AdNetwork.interstitialsShown + " shown) and loaded the main menu");
+		Say ($"the loading screen showed {AdNetwork.interstitialsShown} interstitial and loaded the main menu");
 		Run (2);
-		Quaternion logo = Find<Transform> ("Logo").rotation;
-		Say ("banner shown " + AdNetwork.bannerShown + ", camera rect " + Find<Camera> ("Main Camera").rect + ", repeated interstitial: " + AdNetwork.interstitialsShown + " shown, logo turned to " + (logo * Vector3.forward));
+		Say ($"banner shown {AdNetwork.bannerShown}, camera rect {Find<Camera> ("Main Camera").rect}, interstitials shown {AdNetwork.interstitialsShown}, logo faces {Find<Transform> ("Logo").rotation * Vector3.forward}");
 
 		Find<MainMenuUI> ("MainMenuUI").OnStartGame ();
 		Run (2 * Step);
-		Say ("start game: banner shown " + AdNetwork.bannerShown + ", " + Span ("RoadTile") + ", " + Car ());
+		Say ($"start game: banner shown {AdNetwork.bannerShown}, {Span ("RoadTile")}, {Car ()}");
 
 		Input.acceleration = new Vector3 (0.5f, 0, 0);
-		Touch ("Accelerate", TouchPhase.Began);
-		Touch ("Accelerate", TouchPhase.Stationary);
+		Press ("Accelerate", TouchPhase.Began);
+		Press ("Accelerate", TouchPhase.Stationary);
 		Run (4);
-		Transform camera = Find<Transform> ("Camera");
-		Say ("accelerate, phone tilted right: " + Car () + ", " + Span ("RoadTile") + ", " + Span ("TrafficCar") + ", camera faces " + (camera.rotation * Vector3.forward));
+		Say ($"accelerate, phone tilted: {Car ()}, {Span ("RoadTile")}, {Span ("TrafficCar")}, camera faces {Find<Transform> ("Camera").rotation * Vector3.forward}");
 
 		Input.acceleration = Vector3.zero;
-		Touch ("Accelerate", TouchPhase.Ended);
-		Touch ("Brake", TouchPhase.Began);
-		Touch ("Brake", TouchPhase.Stationary);
+		Press ("Accelerate", TouchPhase.Ended);
+		Press ("Brake", TouchPhase.Began);
+		Press ("Brake", TouchPhase.Stationary);
 		while (Find<CarControl> ("Car").gearInput == 1)
 			Player.Frame (Step);
-		Say ("brake to a stop: " + Car ());
+		Say ($"brake to a stop: {Car ()}");
 		Run (2);
-		Touch ("Brake", TouchPhase.Ended);
-		Say ("brake held on: " + Car ());
+		Press ("Brake", TouchPhase.Ended);
+		Say ($"brake held on: {Car ()}");
 
 		Tap ("Pause");
-		Say ("pause: time scale " + Time.timeScale);
-		Tap ("Reset");
-		Say ("reset while paused: " + Car ());
+		Say ($"pause: time scale {Time.timeScale}");
 		Tap ("Pause");
-		Say ("resume: time scale " + Time.timeScale);
 		Tap ("Reset");
-		Say ("reset: " + Car ());
+		Say ($"resume, reset: time scale {Time.timeScale}, {Car ()}");
 
 		Canvas refuel = Find<Canvas> ("Refuel");
 		while (!refuel.enabled)
 			Player.Frame (Step);
-		Say ("refuel prompt shown, time scale " + Time.timeScale);
+		Say ($"refuel prompt shown, time scale {Time.timeScale}");
 		Find<Refuel> ("Refuel").OnRefuelButtonPressed ();
-		Player.Frame (Step);
-		Say ("refuel: prompt shown " + refuel.enabled + ", time scale " + Time.timeScale + ", interstitials shown " + AdNetwork.interstitialsShown);
+		Say ($"refuel: prompt shown {refuel.enabled}, time scale {Time.timeScale}, interstitials shown {AdNetwork.interstitialsShown}");
 
 		Input.keysDown.Add (KeyCode.Space);
 		Player.Frame (Step);
-		Say ("Space: Screenshot0.png written " + File.Exists ("Screenshot0.png"));
+		Say ($"Space: Screenshot0.png written {File.Exists ("Screenshot0.png")}");
 
-		GameObject score = new GameObject ("GameScore");
-		score.AddComponent<GameScore> ().value = 250;
-		UnityEngine.Object.DontDestroyOnLoad (score);
-		Load ("GameOver");
+		GameOver (250);
 		Run (6);
-		Say ("score " + Find<UnityEngine.UI.Text> ("YourScore").text + ", best " + PlayerPrefs.GetInt ("BestScore") + ", banner shown " + AdNetwork.bannerShown + ", interstitials shown " + AdNetwork.interstitialsShown);
-
+		Say ($"score {Find<Text> ("YourScore").text}, best {Find<Text> ("BestScore").text}, banner shown {AdNetwork.bannerShown}, interstitials shown {AdNetwork.interstitialsShown}");
 		GameOverUI gameOver = Find<GameOverUI> ("GameOverUI");
 		gameOver.OnRateApp ();
-		Say ("rate app: opened " + Player.openedURL);
+		Say ($"rate app: opened {Player.openedURL}");
 		gameOver.OnRestart ();
-		Say ("restart: loading text shown " + Find<UnityEngine.UI.Text> ("LoadingText").enabled);
+		Say ($"restart: loading text shown {Find<Text> ("LoadingText").enabled}");
 		Run (2 * Step);
-		Say ("the race again: " + Span ("RoadTile"));
+		Say ($"the race again: {Span ("RoadTile")}");
 
 		Input.keysDown.Add (KeyCode.Escape);
 		Player.Frame (Step);
-		Say ("Escape: quit asked " + Player.quitAsked);
+		Say ($"Escape: quit asked {Player.quitAsked}");
 	}
 }

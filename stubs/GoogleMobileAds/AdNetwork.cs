@@ -50,10 +50,7 @@ namespace GoogleMobileAds
 			bannerShown = false;
 		}
 
-		public void DestroyBannerView ()
-		{
-			bannerShown = false;
-		}
+		public void DestroyBannerView () {}
 
 		public void ShowInterstitial ()
 		{

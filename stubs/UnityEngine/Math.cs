@@ -35,11 +35,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
 
-		public static Vector3 Cross (Vector3 a, Vector3 b)
-		{
-			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		}
-
 		public static Vector3 operator + (Vector3 a, Vector3 b)
 		{
 			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
@@ -105,9 +100,8 @@ namespace UnityEngine
 
 		public static Vector3 operator * (Quaternion q, Vector3 v)
 		{
-			Vector3 u = new Vector3 (q.x, q.y, q.z);
-			Vector3 t = Vector3.Cross (u, v) * 2;
-			return v + t * q.w + Vector3.Cross (u, t);
+			Quaternion p = q * new Quaternion (v.x, v.y, v.z, 0) * Inverse (q);
+			return new Vector3 (p.x, p.y, p.z);
 		}
 	}
 
