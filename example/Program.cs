@@ -122,7 +122,7 @@ public static class Host
 	// A finger on a TextureButton for one frame; it stays there until it is lifted.
 	public static void Press (string button, TouchPhase phase)
 	{
-		TextureButton b = GameObject.Find (button).GetComponent<TextureButton> ();
+		TextureButton b = Find<TextureButton> (button);
 		Vector2 position = new Vector2 (b.centerX / 1920 * Screen.width, (1080 - b.centerY) / 1080 * Screen.height);
 		Input.touches = new[] { new Touch { position = position, phase = phase } };
 		Player.Frame (Step);
