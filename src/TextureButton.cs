@@ -35,7 +35,7 @@ public class TextureButton : MonoBehaviour
 	{
 		Vector3 pos = transform.position;
 		pos.x = centerX/virtualScreenWidth;
-		pos.y = (1080.0f-centerY)/virtualScreenHeight;
+		pos.y = (virtualScreenHeight-centerY)/virtualScreenHeight;
 		transform.position = pos;
 
 		Vector3 scale = transform.localScale;
